@@ -28,7 +28,7 @@ namespace Mrx.Plugin
 {
     public class DrawObject
     {
-        public List<Point> Points = new List<Point>();
+        public List<Point> Points;
         public Dictionary<string, string> XData = new Dictionary<string, string>();
         public int R, G, B;
     }
