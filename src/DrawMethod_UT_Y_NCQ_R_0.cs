@@ -4,7 +4,6 @@ using MainFormWithIterface;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Web.UI.WebControls;
-using System.Web;
 
 namespace DrawMethod_UT_Y_NCQ_R_0
 {
