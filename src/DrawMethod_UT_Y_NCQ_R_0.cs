@@ -68,7 +68,7 @@ namespace DrawMethod_UT_Y_NCQ_R_0
 
                 //CQ层
                 Point[] ps_3 = new Point[]
-{
+                {
                     new Point(zb21, yb1, -h+zb22),  // Corner 1
                     new Point(zb21, yb1 - cql, -h+zb22),  // Corner 2
                     new Point(zb21, yb1 - cql, -h),  // Corner 3
