@@ -127,9 +127,9 @@ namespace DrawMethod_UT_Y_NCQ_R_0
                 }
 
                 // 解析颜色
-                var colors = (Color)new WebColorConverter().ConvertFromString(s["color"]);
+                var color = (Color)new WebColorConverter().ConvertFromString(s["color"]);
                 // 设置对象的颜色
-                Tools.SetObjectColor(id_rslt, colors.R, colors.G, colors.B);
+                Tools.SetObjectColor(id_rslt, color.R, color.G, color.B);
             });
         }
     }
